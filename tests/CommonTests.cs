@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using Lansano.Library.Component.Utils;
+using Xunit;
+
+namespace Lansano.Library.Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void UserAndAssemblyDetails()
+        {
+            Assert.Equal(Environment.UserName, Common.UserName);
+            Assert.Equal(Environment.UserDomainName, Common.UserDomainName);
+            Assert.Equal(Environment.UserDomainName + "\\" + Environment.UserName, Common.FullUserName);
+            Assert.Equal(typeof(Common).Assembly.GetName().Version.ToString(), Common.Version);
+            Assert.Equal("Copyright \u00a9 Lansano", Common.CopyRight);
+            Assert.Equal(Common.Version, Common.GetVersionFromAssembly(typeof(Common).Assembly.Location));
+            Exception ex = Assert.Throws<Exception>(() => Common.GetVersionFromAssembly(Path.Combine(Path.GetTempPath(), "missing.dll")));
+            Assert.StartsWith("Failed to get version from assembly: ", ex.Message);
+        }
+
+        [Fact]
+        public void CompareByteArrays()
+        {
+            Assert.True(Common.Compare(null, null));
+            Assert.False(Common.Compare(new byte[] { 1 }, null));
+            Assert.False(Common.Compare(null, new byte[] { 1 }));
+            Assert.False(Common.Compare(new byte[] { 1 }, new byte[] { 1, 2 }));
+            Assert.False(Common.Compare(new byte[] { 1, 2 }, new byte[] { 1, 3 }));
+            Assert.True(Common.Compare(new byte[] { 1, 2 }, new byte[] { 1, 2 }));
+        }
+
+        [Fact]
+        public void MessageTextToBytes()
+        {
+            Assert.Equal(new byte[] { 0x41, 0x42 }, Common.ConvertMessageStringToArray("41004200"));
+            Assert.Null(Common.ConvertMessageStringToArray("410"));
+        }
+
+        [Fact]
+        public void StartProcess()
+        {
+            Assert.True(Common.StartProcess("true"));
+            Assert.False(Common.StartProcess("no-such-program-here"));
+        }
+    }
+}
