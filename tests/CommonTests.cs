@@ -39,6 +39,20 @@ namespace Lansano.Library.Tests
         }
 
         [Fact]
+        public void HexDump()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            Common.HexDump(ByteConversion.GetBytes("ABCDEFGHIJKLMNOPQRST"), file, true);
+            string expected = "00000000 : 41 42 43 44 45 46 47 48  49 4A 4B 4C 4D 4E 4F 50   ABCDEFGHIJKLMNOP" + Environment.NewLine
+                + "00000010 : 51 52 53 54 " + new string(' ', 39) + "QRST............";
+            Assert.Equal(expected, File.ReadAllText(file));
+            File.Delete(file);
+
+            Common.HexDump(null, file, true);
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
         public void StartProcess()
         {
             Assert.True(Common.StartProcess("true"));

@@ -269,10 +269,10 @@ namespace Lansano.Library.Component.Utils
             }
             finally
             {
-                if (fs != null)
-                    fs.Close();
                 if (sw != null)
                     sw.Close();
+                if (fs != null)
+                    fs.Close();
             }
         }
 
