@@ -57,6 +57,16 @@ namespace Lansano.Library.Tests
         }
 
         [Fact]
+        public void StationId()
+        {
+            Assert.Equal("0x08 0x62 0x8E 0x49 0x66 0x9E 0x8A 0x6A 0xAE 0xCB 0x6E",
+                ByteConversion.HexString(ByteConversion.EncodedStationId(ByteConversion.GetBytes("ABCDEFGHIJKLMN"))));
+            ArgumentException ex = Assert.Throws<ArgumentException>(() => ByteConversion.EncodedStationId(ByteConversion.GetBytes("ABCDEFGHIJKLM")));
+            Assert.Equal("Incorrect station id length", ex.Message);
+            Assert.Throws<ArgumentException>(() => ByteConversion.EncodedStationId(ByteConversion.GetBytes("ABCDEFG IJKLMN")));
+        }
+
+        [Fact]
         public void NibbleSwap()
         {
             Assert.Equal(0x21, ByteConversion.SwapByteEndianness(0x12));

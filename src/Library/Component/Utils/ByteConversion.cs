@@ -441,19 +441,20 @@ namespace Lansano.Library.Component.Utils
             encoding[0] = (byte)(eightBitEncoding[0] >> 2);
             encoding[1] = (byte)((eightBitEncoding[0] << 6) | eightBitEncoding[1]);
 
-            // Runs (11 - 2) / 3 = 3 times; pass i fills output bytes 3i+2 to 3i+4 from codes 3i+2
-            // to 3i+5, four 6-bit codes in three bytes.
+            // Runs (11 - 2) / 3 = 3 times; pass i fills output bytes 3i+2 to 3i+4 from codes 4i+2
+            // to 4i+5, four 6-bit codes in three bytes.
             for (int i = 0; i < ((requiredByteCount - 2) / 3); ++i)
             {
                 int encodingIndex = i * 3 + 2;
                 int eightBitEncodingIndex = i * 3 + 3;
                 int encodingIndexEnd = i * 3 + 4;
-                encoding[encodingIndex] = (byte)(eightBitEncoding[encodingIndex] << 2);
-                encoding[encodingIndex] = (byte)(encoding[encodingIndex] | (eightBitEncoding[eightBitEncodingIndex] >> 4));
-                encoding[eightBitEncodingIndex] = (byte)(eightBitEncoding[eightBitEncodingIndex] << 4);
-                encoding[eightBitEncodingIndex] = (byte)(encoding[eightBitEncodingIndex] | (eightBitEncoding[encodingIndexEnd] >> 2));
-                encoding[encodingIndexEnd] = (byte)(eightBitEncoding[encodingIndexEnd] << 6);
-                encoding[encodingIndexEnd] = (byte)(encoding[encodingIndexEnd] | eightBitEncoding[encodingIndexEnd + 1]);
+                int codeIndex = i * 4 + 2;
+                encoding[encodingIndex] = (byte)(eightBitEncoding[codeIndex] << 2);
+                encoding[encodingIndex] = (byte)(encoding[encodingIndex] | (eightBitEncoding[codeIndex + 1] >> 4));
+                encoding[eightBitEncodingIndex] = (byte)(eightBitEncoding[codeIndex + 1] << 4);
+                encoding[eightBitEncodingIndex] = (byte)(encoding[eightBitEncodingIndex] | (eightBitEncoding[codeIndex + 2] >> 2));
+                encoding[encodingIndexEnd] = (byte)(eightBitEncoding[codeIndex + 2] << 6);
+                encoding[encodingIndexEnd] = (byte)(encoding[encodingIndexEnd] | eightBitEncoding[codeIndex + 3]);
             }
 
             return encoding;
