@@ -46,6 +46,22 @@ namespace Lansano.Library.Tests
         }
 
         [Fact]
+        public void BytesToIntegers()
+        {
+            Assert.Equal(0x100000002L, ByteConversion.ToLong(new byte[] { 0, 0, 0, 1, 0, 0, 0, 2 }));
+            Assert.Equal(0x100000002L, ByteConversion.ToLong("0x0000000100000002"));
+            Assert.Equal(0L, ByteConversion.ToLong(new byte[] { 1, 2 }));
+            Assert.Equal(0x1234, ByteConversion.ToInt(new byte[] { 0x34, 0x12 }));
+            Assert.Equal(0, ByteConversion.ToInt(new byte[] { 1, 2, 3, 4, 5 }));
+
+            byte[] data = { 0x12, 0x34 };
+            Assert.Equal(0x1234, ByteConversion.ToShort(data));
+            Assert.Equal(0x1234, ByteConversion.ToShort(data));
+            Assert.Equal(new byte[] { 0x12, 0x34 }, data);
+            Assert.Equal(0, ByteConversion.ToShort(new byte[] { 1, 2, 3 }));
+        }
+
+        [Fact]
         public void JoinAndReverse()
         {
             byte[] data = { 0x01, 0x02 };

@@ -376,9 +376,9 @@ namespace Lansano.Library.Component.Utils
         {
 
             short result = 0;
-            // Reverses the caller's array in place, so input is big-endian: {0x12, 0x34} gives
-            // 0x1234 and is left as {0x34, 0x12}. More than two bytes return 0.
-            Array.Reverse(data);
+            // Reads a reversed copy, so input is big-endian: {0x12, 0x34} gives 0x1234 and the
+            // caller's array is left as it was. More than two bytes return 0.
+            data = Reverse(data);
 
             if (data.Length == 1)
             {
