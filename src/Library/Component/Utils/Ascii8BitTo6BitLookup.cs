@@ -11,10 +11,10 @@ namespace Lansano.Library.Component.Utils
         public byte[] SixBitValue { get { return sixBitValue; } }
 
         /// <summary>
-        /// Both tables have 255 entries, so codes run from 0 to 254.
+        /// Both tables have 256 entries, one for each byte value from 0 to 255.
         /// </summary>
-        private byte[] eightBitValue = new byte[255];
-        private byte[] sixBitValue = new byte[255];
+        private byte[] eightBitValue = new byte[256];
+        private byte[] sixBitValue = new byte[256];
         /// <summary>
         /// Every mapped value is at most 0x3F, so this marker never collides with a real code.
         /// </summary>
