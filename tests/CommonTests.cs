@@ -32,6 +32,26 @@ namespace Lansano.Library.Tests
         }
 
         [Fact]
+        public void WriteAndLoadFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".bin");
+            Assert.True(Common.WriteFile(file, new byte[] { 9, 9, 9, 9 }));
+            Assert.True(Common.WriteFile(file, new byte[] { 1, 2, 3 }));
+            Assert.Equal(new byte[] { 1, 2, 3 }, Common.LoadFile(file));
+            Assert.Equal(new byte[] { 1, 2 }, Common.LoadFile(file, 2));
+            Assert.Equal(new byte[] { 1, 2, 3 }, Common.LoadFile(file, 10));
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.Equal(new byte[] { 1, 2, 3 }, Common.LoadFile(file));
+                Assert.Equal(new byte[] { 1, 2 }, Common.LoadFile(file, 2));
+            }
+            File.Delete(file);
+
+            Exception ex = Assert.Throws<Exception>(() => Common.LoadFile(file));
+            Assert.StartsWith("Failed to load file: " + file, ex.Message);
+        }
+
+        [Fact]
         public void MessageTextToBytes()
         {
             Assert.Equal(new byte[] { 0x41, 0x42 }, Common.ConvertMessageStringToArray("41004200"));

@@ -149,9 +149,9 @@ namespace Lansano.Library.Component.Utils
             byte[] loadedData = null;
             try
             {
-                // File.Open with only a mode asks for read-write access and no sharing, so the
-                // file must exist, be writable and not be held open elsewhere.
-                using(BinaryReader reader = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                // File.OpenRead asks for read access only and shares the file with other readers,
+                // so the file must exist and be readable.
+                using(BinaryReader reader = new BinaryReader(File.OpenRead(fileName)))
                 {
                     loadedData = new byte[(int)reader.BaseStream.Length];
                     loadedData = reader.ReadBytes((int)reader.BaseStream.Length);
@@ -171,7 +171,7 @@ namespace Lansano.Library.Component.Utils
             byte[] loadedData = null;
             try
             {
-                using (BinaryReader reader = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(fileName)))
                 {
                     loadedData = new byte[length];
                     // ReadBytes stops at end of file, so the array is shorter than length when the
