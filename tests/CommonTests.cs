@@ -21,6 +21,14 @@ namespace Lansano.Library.Tests
         }
 
         [Fact]
+        public void PathBesideAssembly()
+        {
+            string folder = Path.GetDirectoryName(typeof(Common).Assembly.Location);
+            Assert.Equal(Path.Combine(folder, "cfg"), Common.GetRelativePathFromAssembly(1, "cfg"));
+            Assert.Equal(Path.Combine(Path.GetDirectoryName(folder), "cfg"), Common.GetRelativePathFromAssembly(2, "cfg"));
+        }
+
+        [Fact]
         public void CompareByteArrays()
         {
             Assert.True(Common.Compare(null, null));

@@ -65,15 +65,15 @@ namespace Lansano.Library.Component.Utils
 
             for (int i = 0; i < upCount; i++)
             {
-                int index = loadPath.LastIndexOf("\\");
-                // Once no backslash is left, further passes change nothing.
+                int index = loadPath.LastIndexOf(Path.DirectorySeparatorChar);
+                // Once no separator is left, further passes change nothing.
                 if (index != -1)
                 {
                     loadPath = loadPath.Substring(0, index);
                 }
             }
 
-            return loadPath + "\\" + subfolder;
+            return loadPath + Path.DirectorySeparatorChar + subfolder;
         }
 
         public static string CopyRight
