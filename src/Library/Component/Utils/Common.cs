@@ -327,7 +327,7 @@ namespace Lansano.Library.Component.Utils
                     // line break.
                     int paddingChars = ((16 - index) * 3) + 2;
 
-                    if (index < 9 && midDivider)
+                    if (index < 8 && midDivider)
                         paddingChars += 1;
 
                     sw.Write(Padding(paddingChars) + ToHexDumpString(hexdump));
