@@ -36,23 +36,23 @@ namespace Lansano.Library.Component.Utils
 
                 if (i == 0)
                 {
-                    sixBitValue[i] = (byte)((int)i + 0x20);
+                    sixBitValue[i] = (byte)(i + 0x20);
                 }
                 else if ((i >= 1) && (i <= 7))
                 {
-                    sixBitValue[i] = (byte)((int)i + 0x8);
+                    sixBitValue[i] = (byte)(i + 0x8);
                 }
                 else if ((i >= 0x24) && (i <= 0x27))
                 {
-                    sixBitValue[i] = (byte)((int)i - 0x8);
+                    sixBitValue[i] = (byte)(i - 0x8);
                 }
                 else if ((i >= 0x28) && (i <= 0x39))
                 {
-                    sixBitValue[i] = (byte)((int)i - 0x20);
+                    sixBitValue[i] = (byte)(i - 0x20);
                 }
                 else if ((i >= 0x41) && (i <= 0x5B))
                 {
-                    sixBitValue[i] = (byte)((int)i - 0x20);
+                    sixBitValue[i] = (byte)(i - 0x20);
                 }
                 else if (i == 0xA3)
                 {
