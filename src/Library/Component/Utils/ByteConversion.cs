@@ -52,7 +52,7 @@ namespace Lansano.Library.Component.Utils
                 int tmp = c;
                 // Each character code becomes lowercase hex, space separated: "AB" gives "41 42".
                 // Codes above 0xFF give more than two digits.
-                hex += string.Format("{0:x2} ", (uint)System.Convert.ToUInt32(tmp.ToString()));
+                hex += string.Format("{0:x2} ", System.Convert.ToUInt32(tmp.ToString()));
             }
             return hex.Trim();
         }
