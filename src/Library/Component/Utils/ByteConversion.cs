@@ -354,10 +354,10 @@ namespace Lansano.Library.Component.Utils
             {
                 if (data.Length <= 4)
                 {
-                    int got = 4 - data.Length;
-                    if (got > 0)
+                    int missingBytes = 4 - data.Length;
+                    if (missingBytes > 0)
                     {
-                        for (int i = 0; i < got; ++i)
+                        for (int i = 0; i < missingBytes; ++i)
                         {
                             data = ByteConversion.JoinBytes(data, (byte)0);
                         }
@@ -388,10 +388,10 @@ namespace Lansano.Library.Component.Utils
             {
                 if (data.Length <= 2)
                 {
-                    int got = 2 - data.Length;
-                    if (got > 0)
+                    int missingBytes = 2 - data.Length;
+                    if (missingBytes > 0)
                     {
-                        for (int i = 0; i < got; ++i)
+                        for (int i = 0; i < missingBytes; ++i)
                         {
                             data = ByteConversion.JoinBytes(data, (byte)0);
                         }
