@@ -425,36 +425,36 @@ namespace Lansano.Library.Component.Utils
             int requiredByteCount = ExtraBytesToAccountForConvertibleBulking + convertedHeaderSize;
 
             byte[] encoding = new byte[requiredByteCount];
-            byte[] eightBitEncoding;
+            byte[] sixBitEncoding;
 
             Ascii8BitTo6BitLookup encodingLookup = new Ascii8BitTo6BitLookup();
 
             try
             {
-                eightBitEncoding = encodingLookup.Get6BitFrom8Bit(dataIn);
+                sixBitEncoding = encodingLookup.Get6BitFrom8Bit(dataIn);
             }
             catch (ArgumentException ex)
             {
                 throw ex;
             }
 
-            encoding[0] = (byte)(eightBitEncoding[0] >> 2);
-            encoding[1] = (byte)((eightBitEncoding[0] << 6) | eightBitEncoding[1]);
+            encoding[0] = (byte)(sixBitEncoding[0] >> 2);
+            encoding[1] = (byte)((sixBitEncoding[0] << 6) | sixBitEncoding[1]);
 
             // Runs (11 - 2) / 3 = 3 times; pass i fills output bytes 3i+2 to 3i+4 from codes 4i+2
             // to 4i+5, four 6-bit codes in three bytes.
-            for (int i = 0; i < ((requiredByteCount - 2) / 3); ++i)
+            for (int i = 0; i < ((requiredByteCount - ExtraBytesToAccountForConvertibleBulking) / 3); ++i)
             {
                 int encodingIndex = i * 3 + 2;
-                int eightBitEncodingIndex = i * 3 + 3;
+                int encodingIndexMiddle = i * 3 + 3;
                 int encodingIndexEnd = i * 3 + 4;
                 int codeIndex = i * 4 + 2;
-                encoding[encodingIndex] = (byte)(eightBitEncoding[codeIndex] << 2);
-                encoding[encodingIndex] = (byte)(encoding[encodingIndex] | (eightBitEncoding[codeIndex + 1] >> 4));
-                encoding[eightBitEncodingIndex] = (byte)(eightBitEncoding[codeIndex + 1] << 4);
-                encoding[eightBitEncodingIndex] = (byte)(encoding[eightBitEncodingIndex] | (eightBitEncoding[codeIndex + 2] >> 2));
-                encoding[encodingIndexEnd] = (byte)(eightBitEncoding[codeIndex + 2] << 6);
-                encoding[encodingIndexEnd] = (byte)(encoding[encodingIndexEnd] | eightBitEncoding[codeIndex + 3]);
+                encoding[encodingIndex] = (byte)(sixBitEncoding[codeIndex] << 2);
+                encoding[encodingIndex] = (byte)(encoding[encodingIndex] | (sixBitEncoding[codeIndex + 1] >> 4));
+                encoding[encodingIndexMiddle] = (byte)(sixBitEncoding[codeIndex + 1] << 4);
+                encoding[encodingIndexMiddle] = (byte)(encoding[encodingIndexMiddle] | (sixBitEncoding[codeIndex + 2] >> 2));
+                encoding[encodingIndexEnd] = (byte)(sixBitEncoding[codeIndex + 2] << 6);
+                encoding[encodingIndexEnd] = (byte)(encoding[encodingIndexEnd] | sixBitEncoding[codeIndex + 3]);
             }
 
             return encoding;
