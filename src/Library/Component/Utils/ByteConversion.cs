@@ -462,35 +462,31 @@ namespace Lansano.Library.Component.Utils
 
         public static byte SwapByteEndianness(byte currentEndianByte)
         {
-            byte newDecodingBits = 0;
-
             // Swaps the high and low nibbles: 0x12 gives 0x21.
-            int val = (((currentEndianByte & 128) << 0) >> 4);
-            val = val | (((currentEndianByte & 64) << 0) >> 4);
-            val = val | (((currentEndianByte & 32) << 0) >> 4);
-            val = val | (((currentEndianByte & 16) << 0) >> 4);
-            val = val | (((currentEndianByte & 8) << 0) << 4);
-            val = val | (((currentEndianByte & 4) << 0) << 4);
-            val = val | (((currentEndianByte & 2) << 0) << 4);
-            val = val | (((currentEndianByte & 1) << 0) << 4);
+            int val = ((currentEndianByte & 128) >> 4);
+            val = val | ((currentEndianByte & 64) >> 4);
+            val = val | ((currentEndianByte & 32) >> 4);
+            val = val | ((currentEndianByte & 16) >> 4);
+            val = val | ((currentEndianByte & 8) << 4);
+            val = val | ((currentEndianByte & 4) << 4);
+            val = val | ((currentEndianByte & 2) << 4);
+            val = val | ((currentEndianByte & 1) << 4);
 
-            newDecodingBits = (byte)val;
-
-            return newDecodingBits;
+            return (byte)val;
         }
 
         public static byte[] SwapByteArrayEndianness(byte[] currentEndianBytes)
         {
-            byte[] newDecodingBits = new byte[currentEndianBytes.Length];
+            byte[] swappedBytes = new byte[currentEndianBytes.Length];
             int newArrayIndex = 0;
 
-            foreach (byte i in currentEndianBytes)
+            foreach (byte b in currentEndianBytes)
             {
-                newDecodingBits[newArrayIndex] = SwapByteEndianness(i);
+                swappedBytes[newArrayIndex] = SwapByteEndianness(b);
                 ++newArrayIndex;
             }
 
-            return newDecodingBits;
+            return swappedBytes;
 
         }
     }
