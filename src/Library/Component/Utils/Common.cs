@@ -153,7 +153,6 @@ namespace Lansano.Library.Component.Utils
                 // so the file must exist and be readable.
                 using(BinaryReader reader = new BinaryReader(File.OpenRead(fileName)))
                 {
-                    loadedData = new byte[(int)reader.BaseStream.Length];
                     loadedData = reader.ReadBytes((int)reader.BaseStream.Length);
                     reader.Close();
                 }
@@ -173,7 +172,6 @@ namespace Lansano.Library.Component.Utils
             {
                 using (BinaryReader reader = new BinaryReader(File.OpenRead(fileName)))
                 {
-                    loadedData = new byte[length];
                     // ReadBytes stops at end of file, so the array is shorter than length when the
                     // file is.
                     loadedData = reader.ReadBytes(length);
