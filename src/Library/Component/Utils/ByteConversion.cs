@@ -52,7 +52,7 @@ namespace Lansano.Library.Component.Utils
                 int tmp = c;
                 // Each character code becomes lowercase hex, space separated: "AB" gives "41 42".
                 // Codes above 0xFF give more than two digits.
-                hex += string.Format("{0:x2} ", System.Convert.ToUInt32(tmp.ToString()));
+                hex += string.Format("{0:x2} ", tmp);
             }
             return hex.Trim();
         }
@@ -64,7 +64,7 @@ namespace Lansano.Library.Component.Utils
          // Lowercase two-digit hex with no separators: {0x41, 0x0A} gives "410a".
          for (int i = 0; i <= input.GetUpperBound(0); i++)
          { 
-          int value = int.Parse(input[i].ToString());
+          int value = input[i];
           ascii += value.ToString("x").PadLeft(2, '0'); 
          } 
          return ascii; 
